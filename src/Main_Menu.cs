@@ -1,0 +1,43 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Main menu buttons; rate, more-games and video are empty handlers.
+/// </summary>
+public class Main_Menu : MonoBehaviour
+{
+    public Image loadingImage;
+    /// <summary>
+    /// Start waits one second and then does nothing more.
+    /// </summary>
+    IEnumerator Start()
+    {
+        yield return new WaitForSeconds(1f);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void PlayPressed()
+    {
+        // The load completes after this frame, so setting the loading image afterwards still shows
+        // it.
+        SceneManager.LoadScene("LevelSelection");
+        loadingImage.gameObject.SetActive(true);
+    }
+    public void RateUs()
+    {
+    }
+    public void MoreGame()
+    {
+    }
+    public void Video()
+    {
+    }
+}
