@@ -54,20 +54,20 @@ public class Level1 : MonoBehaviour {
         if (FindObjectOfType<GameManager>().i > 0 && PlayerPrefs.GetInt("LevelInfo") == 5 && AdCheck)
         {
             AdCheck = false;
-            FindObjectOfType<GameUI>().LevelComplete();
+            FindObjectOfType<GamePlayUi>().LevelComplete();
             Debug.Log("level Complete");
         }
         if (FindObjectOfType<GameManager>().i > 1 && PlayerPrefs.GetInt("LevelInfo") == 0 && AdCheck)
         {
             AdCheck = false;
-            FindObjectOfType<GameUI>().LevelComplete();
+            FindObjectOfType<GamePlayUi>().LevelComplete();
             Debug.Log("level Complete");
         }
         if (FindObjectOfType<GameManager>().i > 2 && PlayerPrefs.GetInt("LevelInfo") == 1 && AdCheck)
         {
 
             AdCheck = false;
-            FindObjectOfType<GameUI>().LevelComplete();
+            FindObjectOfType<GamePlayUi>().LevelComplete();
             Debug.Log("level Complete");
         }
     }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Main menu buttons; rate, more-games and video are empty handlers.
+/// Main menu buttons; rate, more-games and video hand on to AdsManager.
 /// </summary>
 public class Main_Menu : MonoBehaviour
 {
@@ -33,11 +33,14 @@ public class Main_Menu : MonoBehaviour
     }
     public void RateUs()
     {
+        AdsManager.instance.RateUs();
     }
     public void MoreGame()
     {
+        AdsManager.instance.MoreGames();
     }
     public void Video()
     {
+        AdsManager.instance.ShowRewardedVideo();
     }
 }

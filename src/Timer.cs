@@ -37,10 +37,10 @@ public class Timer : MonoBehaviour
             AdsManager.instance.ShowThisSceneAds(2);
             // Near zero rather than zero, so the game is almost frozen but not fully stopped.
             Time.timeScale = 0.0000001f;
-            // GamePlayType 2 uses the GameUI panel; any other value uses GamePlayUi.
+            // Every GamePlayType shows GamePlayUi's fail panel.
             if (PlayerPrefs.GetInt("GamePlayType") == 2)
             {
-                FindObjectOfType<GameUI>().LevelFailImage.gameObject.SetActive(true);
+                FindObjectOfType<GamePlayUi>().LevelFailImage.gameObject.SetActive(true);
             }
             else
             {
