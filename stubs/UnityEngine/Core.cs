@@ -67,7 +67,7 @@ namespace UnityEngine
         {
             var c = new T { gameObject = this };
             components.Add(c);
-            if (!Host.building && activeInHierarchy) Host.Enable(c);
+            if (activeInHierarchy) Host.Enable(c);
             return c;
         }
 
