@@ -16,6 +16,10 @@ public class GameCenterUserAuth : MonoBehaviour {
 	
 	void OnDisable () {
         KTGameCenter.SharedCenter().GCUserAuthenticated -= GCAuthentication;
+        KTGameCenter.SharedCenter().GCScoreSubmitted -= ScoreSubmitted;
+        KTGameCenter.SharedCenter().GCAchievementSubmitted -= AchievementSubmitted;
+        KTGameCenter.SharedCenter().GCAchievementsReset -= AchivementsReset;
+        KTGameCenter.SharedCenter().GCMyScoreFetched -= MyScoreFetched;
 	}
 
     IEnumerator RegisterForGameCenter()

@@ -7,6 +7,7 @@ public class Level1 : MonoBehaviour {
     public GameObject person;
     bool Check = true;
     bool AdCheck = true;
+    bool Parked;
 	// Use this for initialization
     private void Start()
     {
@@ -20,8 +21,9 @@ public class Level1 : MonoBehaviour {
 	}
     IEnumerator OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.tag == "Player" || col.gameObject.tag == "Vehicle" || col.gameObject.tag == "Bus")
+        if (!Parked && (col.gameObject.tag == "Player" || col.gameObject.tag == "Vehicle" || col.gameObject.tag == "Bus"))
         {
+            Parked = true;
             FindObjectOfType<GameControl>().GetOutVehicle();
             FindObjectOfType<CharacterMovement>().GetComponent<Animator>().enabled = true;
             FindObjectOfType<CharacterMovement>().GetComponent<CharacterMovement>().enabled = true;

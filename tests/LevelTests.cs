@@ -196,6 +196,7 @@ public class LevelTests : GameTest
             Enter(point, Find<LevelManage>().TPC);
             Assert.False(Find<GameControl>().TPCPanel.activeSelf);
             Host.Run(1);
+            Enter(point, Find<LevelManage>().TPC); // the car rolls out and back in during the wait
             Assert.True(person.transform.position.z > 0);
             Host.Run(4.1f);
             Assert.False(person.activeSelf);
