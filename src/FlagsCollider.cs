@@ -6,7 +6,7 @@ using UnityEngine;
 public class FlagsCollider : MonoBehaviour
 {
     GamePlayUi GPUI;
-    bool IsComplete = true;
+    bool CanComplete = true;
 
 
     // Start is called before the first frame update
@@ -18,10 +18,10 @@ public class FlagsCollider : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // IsComplete makes LevelComplete run once, not every frame after the counter hits zero.
-        if (GPUI.FlagsCounter <= 0 && IsComplete)
+        // CanComplete makes LevelComplete run once, not every frame after the counter hits zero.
+        if (GPUI.FlagsCounter <= 0 && CanComplete)
         {
-            IsComplete = false;
+            CanComplete = false;
 
             GPUI.LevelComplete();
         }

@@ -40,7 +40,7 @@ public class GamePlayUi : MonoBehaviour
     public GameObject[] flags;
 
     bool isEmpty = true;
-    bool isDead = true;
+    bool isAlive = true;
 
 
     /// <summary>
@@ -116,11 +116,11 @@ public class GamePlayUi : MonoBehaviour
             LaserBtn.interactable = false;
         }
 
-        // isDead lets the fail panel, pause and ad fire once when hit points drop to zero or
+        // isAlive lets the fail panel, pause and ad fire once when hit points drop to zero or
         // below.
-        if(playerObj.GetComponent<FPSPlayer>().hitPoints <= 0 && isDead)
+        if(playerObj.GetComponent<FPSPlayer>().hitPoints <= 0 && isAlive)
         {
-            isDead = false;
+            isAlive = false;
             LevelFailImage.gameObject.SetActive(true);
             Time.timeScale = 0;
             Debug.Log("in Level failed");

@@ -10,7 +10,7 @@ public class Timer : MonoBehaviour
     public float Seconds;
     public Text TimerText;
 
-    bool IsTimeComplete = true;
+    bool CanTimeOut = true;
 
     // Update is called once per frame
     void Update()
@@ -30,9 +30,9 @@ public class Timer : MonoBehaviour
             Seconds = 59;
         }
 
-        if (Minute == 0 && Seconds <= 0 && IsTimeComplete)
+        if (Minute == 0 && Seconds <= 0 && CanTimeOut)
         {
-            IsTimeComplete = false;
+            CanTimeOut = false;
             Debug.Log("in Level failed");
             AdsManager.instance.ShowThisSceneAds(2);
             // Near zero rather than zero, so the game is almost frozen but not fully stopped.
