@@ -50,9 +50,6 @@ public class GamePlayUi : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        int Rand;
-        // Rand is computed but not used below.
-        Rand = Random.Range(0, PlayerSpawnPoints.Length);
         // Resets time in case the previous scene left the game paused at timeScale 0.
         Time.timeScale = 1;
 

@@ -26,10 +26,10 @@ public class Level1 : MonoBehaviour {
             Parked = true;
             FindObjectOfType<GameControl>().GetOutVehicle();
             FindObjectOfType<CharacterMovement>().GetComponent<Animator>().enabled = true;
-            FindObjectOfType<CharacterMovement>().GetComponent<CharacterMovement>().enabled = true;
+            FindObjectOfType<CharacterMovement>().enabled = true;
             Debug.Log("agay dekho");
             yield return new WaitForSeconds(5f);
-            FindObjectOfType<CharacterMovement>().GetComponent<CharacterMovement>().enabled = false;
+            FindObjectOfType<CharacterMovement>().enabled = false;
             FindObjectOfType<CharacterMovement>().GetComponent<Animator>().enabled = false;
             person.gameObject.SetActive(false);
             Parking_Points[FindObjectOfType<GameManager>().i - 1].transform.localScale = new Vector3(0f, 0f, 0f);

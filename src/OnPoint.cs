@@ -22,7 +22,7 @@ public class OnPoint : MonoBehaviour {
             FindObjectOfType<GameControl>().GetOutVehicle();
             Debug.Log("out vehicle");
             FindObjectOfType<CharacterMovement>().GetComponent<Animator>().enabled = true;
-            FindObjectOfType<CharacterMovement>().GetComponent<CharacterMovement>().enabled = true;
+            FindObjectOfType<CharacterMovement>().enabled = true;
             yield return new WaitForSeconds(5f);
             FindObjectOfType<CharacterMovement>().GetComponent<Animator>().enabled = false;
             Debug.Log("level Complete");

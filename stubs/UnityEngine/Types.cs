@@ -39,12 +39,6 @@ namespace UnityEngine
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
-    public static class Random
-    {
-        static readonly System.Random random = new System.Random();
-        public static int Range(int min, int max) => random.Next(min, Math.Max(min, max));
-    }
-
     public struct Vector3
     {
         public float x, y, z;
