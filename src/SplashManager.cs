@@ -31,7 +31,7 @@ public class SplashManager : MonoBehaviour {
     }
     IEnumerator SpalshScreenWait()
     {
-        yield return new WaitForSeconds(5f);
+        yield return new WaitForSeconds(MaxTime);
         SceneManager.LoadScene("MainMenuScene");
     }
 }
