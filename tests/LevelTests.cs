@@ -7,7 +7,7 @@ public class LevelTests : GameTest
     static void Play(string key, int value) => PlayerPrefs.SetInt(key, value);
 
     [Fact]
-    public void J9_story_mode_shows_the_saved_level_and_completes_it_once_at_4_kills()
+    public void story_mode_shows_the_saved_level_and_completes_it_once_at_4_kills()
     {
         Play("LevelInfo", 2);
         Open("StoryMode");
@@ -22,7 +22,7 @@ public class LevelTests : GameTest
     [Theory]
     [InlineData(3, 5)]
     [InlineData(4, 10)]
-    public void J9_soldier_levels_need_their_own_kill_count(int level, int kills)
+    public void soldier_levels_need_their_own_kill_count(int level, int kills)
     {
         Play("LevelInfo", level);
         Open("StoryMode");
@@ -35,7 +35,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J10_HUD_clamps_the_level_and_unlocks_assistance_and_laser_by_coins()
+    public void HUD_clamps_the_level_and_unlocks_assistance_and_laser_by_coins()
     {
         Play("LevelSelected", 12);
         Open("GamePlay");
@@ -55,7 +55,7 @@ public class LevelTests : GameTest
     [Theory]
     [InlineData(5, 6, false)]
     [InlineData(7, 0, true)]
-    public void J10_level_picks_the_pickups_and_flags_shown(int level, int firstPickUp, bool flags)
+    public void level_picks_the_pickups_and_flags_shown(int level, int firstPickUp, bool flags)
     {
         Play("LevelSelected", level);
         Open("GamePlay");
@@ -65,7 +65,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J10_hit_points_at_zero_fail_the_level_once()
+    public void hit_points_at_zero_fail_the_level_once()
     {
         Open("StoryMode");
         var ui = Find<GamePlayUi>();
@@ -77,7 +77,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J11_touch_buttons_hold_and_release_the_player_input()
+    public void touch_buttons_hold_and_release_the_player_input()
     {
         Play("GamePlayType", 1);
         Open("StoryMode");
@@ -102,7 +102,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J12_Ok_Pause_and_Resume_switch_panels_and_time()
+    public void Ok_Pause_and_Resume_switch_panels_and_time()
     {
         Open("StoryMode");
         var ui = Find<GamePlayUi>();
@@ -125,7 +125,7 @@ public class LevelTests : GameTest
     [InlineData("NextPressed", 2, 3, "StoryMode")]
     [InlineData("NextPressed", 6, 6, "MainMenuScene")]
     [InlineData("HomePressed", 2, 2, "MainMenuScene")]
-    public void J12_end_panel_buttons_load_the_next_scene(string button, int level, int levelAfter, string scene)
+    public void end_panel_buttons_load_the_next_scene(string button, int level, int levelAfter, string scene)
     {
         Play("LevelInfo", level);
         Open("StoryMode");
@@ -138,7 +138,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J13_each_flag_counts_once_other_tags_not_and_the_last_completes_the_level_once()
+    public void each_flag_counts_once_other_tags_not_and_the_last_completes_the_level_once()
     {
         Play("LevelSelected", 3);
         Play("GamePlayType", 1);
@@ -161,7 +161,7 @@ public class LevelTests : GameTest
     [Theory]
     [InlineData(0)]
     [InlineData(2)]
-    public void J14_countdown_borrows_a_minute_then_fails_the_level_once(int gamePlayType)
+    public void countdown_borrows_a_minute_then_fails_the_level_once(int gamePlayType)
     {
         Play("GamePlayType", gamePlayType);
         Open("StoryMode");
@@ -181,7 +181,7 @@ public class LevelTests : GameTest
     [InlineData(0, 1)]
     [InlineData(1, 2)]
     [InlineData(5, 1)]
-    public void J15_parking_lets_the_passenger_out_and_the_last_point_completes_the_level(int level, int points)
+    public void parking_lets_the_passenger_out_and_the_last_point_completes_the_level(int level, int points)
     {
         Play("LevelInfo", level);
         Open("StoryMode");
@@ -208,7 +208,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J16_driving_to_the_point_reloads_the_level_in_first_person()
+    public void driving_to_the_point_reloads_the_level_in_first_person()
     {
         Play("LevelInfo", 2);
         Open("StoryMode");
@@ -231,7 +231,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J17_healing_zone_restores_health_and_hit_points()
+    public void healing_zone_restores_health_and_hit_points()
     {
         Play("GamePlayType", 1);
         Open("StoryMode");
@@ -243,7 +243,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J18_play_time_is_added_to_the_saved_total_and_submitted_once()
+    public void play_time_is_added_to_the_saved_total_and_submitted_once()
     {
         Open("MainMenuScene");
         Host.Run(1.1f);

@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void J1_splash_fills_the_loading_bar_then_opens_the_main_menu()
+    public void splash_fills_the_loading_bar_then_opens_the_main_menu()
     {
         Load("Splash");
         Host.Run(2.5f);
@@ -17,7 +17,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_Play_and_Back_switch_panels_with_ads_and_clicks()
+    public void Play_and_Back_switch_panels_with_ads_and_clicks()
     {
         Open("MainMenuScene");
         var menu = Find<MainMenuManager>();
@@ -38,7 +38,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_rate_us_opens_the_store_page_of_the_platform()
+    public void rate_us_opens_the_store_page_of_the_platform()
     {
         Open("MainMenuScene");
         Tap("MainMenuManager", "RateUS");
@@ -49,7 +49,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_second_menu_hands_rate_us_and_more_games_to_the_ads_manager()
+    public void second_menu_hands_rate_us_and_more_games_to_the_ads_manager()
     {
         Open("MainMenu");
         Tap("Main_Menu", "MoreGame");
@@ -65,7 +65,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_first_run_turns_ads_on_and_Video_asks_for_the_rewarded_video()
+    public void first_run_turns_ads_on_and_Video_asks_for_the_rewarded_video()
     {
         Open("MainMenu");
         Assert.Equal(1, PlayerPrefs.GetInt("showAds"));
@@ -74,7 +74,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_ads_turned_off_are_not_asked_for()
+    public void ads_turned_off_are_not_asked_for()
     {
         PlayerPrefs.SetInt("showAds", 0);
         Open("MainMenuScene");
@@ -83,7 +83,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_No_Ads_fails_on_the_unpaid_store_and_ads_stay_on()
+    public void No_Ads_fails_on_the_unpaid_store_and_ads_stay_on()
     {
         Open("MainMenuScene");
         Tap("MainMenuManager", "NoAds");
@@ -93,7 +93,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_a_paid_remove_ads_purchase_turns_ads_off()
+    public void a_paid_remove_ads_purchase_turns_ads_off()
     {
         StandInStore.Paid = true;
         Open("MainMenuScene");
@@ -104,7 +104,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_buying_fails_before_set_up_and_for_an_unknown_product()
+    public void buying_fails_before_set_up_and_for_an_unknown_product()
     {
         Load("Splash");
         IAPManager.instance.BuyThisProduct("remove_ads");
@@ -115,7 +115,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_restore_on_iPhone_reports_the_failure_and_Ok_hides_the_dialog()
+    public void restore_on_iPhone_reports_the_failure_and_Ok_hides_the_dialog()
     {
         Application.platform = RuntimePlatform.IPhonePlayer;
         Open("MainMenuScene");
@@ -129,7 +129,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_a_successful_restore_turns_ads_off()
+    public void a_successful_restore_turns_ads_off()
     {
         StandInStore.Paid = true;
         Application.platform = RuntimePlatform.OSXPlayer;
@@ -141,7 +141,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_restore_is_not_supported_elsewhere_and_the_button_starts_off_without_ads()
+    public void restore_is_not_supported_elsewhere_and_the_button_starts_off_without_ads()
     {
         PlayerPrefs.SetInt("showAds", 0);
         Open("MainMenuScene");
@@ -152,7 +152,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_music_follows_the_scene_index_and_one_SoundManager_survives()
+    public void music_follows_the_scene_index_and_one_SoundManager_survives()
     {
         Open("StoryMode");
         var music = SoundManager.instance.BgSound;
@@ -175,7 +175,7 @@ public class MenuTests : GameTest
     [Theory]
     [InlineData("StoryMode", "StoryMode")]
     [InlineData("FreeMode", "CruiseMode")]
-    public void J8_mode_select_shows_the_loading_screen_and_loads_the_mode(string button, string scene)
+    public void mode_select_shows_the_loading_screen_and_loads_the_mode(string button, string scene)
     {
         Open("MainMenuScene");
         Tap("MainMenuManager", "PlayButton");
@@ -186,7 +186,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J19_Game_Center_signs_in_prints_the_player_and_shows_the_leaderboard()
+    public void Game_Center_signs_in_prints_the_player_and_shows_the_leaderboard()
     {
         Open("MainMenuScene");
         Host.Run(2.5f);
@@ -198,7 +198,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J20_second_menu_unlocks_level_1_and_starts_the_picked_level()
+    public void second_menu_unlocks_level_1_and_starts_the_picked_level()
     {
         PlayerPrefs.SetInt("LevelSelected", 4);
         Open("MainMenu");
@@ -217,7 +217,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J20_reached_levels_are_on_and_Home_goes_back()
+    public void reached_levels_are_on_and_Home_goes_back()
     {
         PlayerPrefs.SetInt("LevelInfo", 3);
         Open("LevelSelection");
