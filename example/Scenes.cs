@@ -92,7 +92,6 @@ public static class Scenes
 
         var ui = Add<GamePlayUi>("GamePlayUi");
         ui.playerObj = player;
-        ui.PlayerSpawnPoints = Many("PlayerSpawnPoints", 2, true);
         ui.PickUps = Many("PickUps", 8, true);
         ui.flags = Many("flags", 7, false, "FlagsConut");
         foreach (var flag in ui.flags) flag.AddComponent<Collider>();

@@ -1,5 +1,5 @@
 // Stand-in for the Game Center plug-in (KTGameCenter): a local player signs in a second after
-// Authenticate; scores and achievements are kept in memory. No server is contacted.
+// Authenticate; best scores are kept in memory, achievements are printed. No server is contacted.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +10,6 @@ public class KTGameCenter : MonoBehaviour
     static KTGameCenter shared;
     bool signedIn;
     readonly Dictionary<string, float> scores = new Dictionary<string, float>();
-    readonly Dictionary<string, int> achievements = new Dictionary<string, int>();
 
     public event Action<string> GCUserAuthenticated;
     public event Action<string, string> GCScoreSubmitted;
@@ -58,11 +57,7 @@ public class KTGameCenter : MonoBehaviour
 
     public void SubmitAchievement(int percent, string achievementId, bool showBanner)
     {
-        if (signedIn)
-        {
-            achievements[achievementId] = percent;
-            Debug.Log("Game Center: achievement " + achievementId + " at " + percent + "%" + (showBanner ? ", banner shown" : ""));
-        }
+        if (signedIn) Debug.Log("Game Center: achievement " + achievementId + " at " + percent + "%" + (showBanner ? ", banner shown" : ""));
         GCAchievementSubmitted?.Invoke(achievementId, signedIn ? "" : "player not authenticated");
     }
 
