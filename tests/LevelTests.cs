@@ -4,12 +4,10 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    static void Play(string key, int value) => PlayerPrefs.SetInt(key, value);
-
     [Fact]
     public void story_mode_shows_the_saved_level_and_completes_it_once_at_4_kills()
     {
-        Play("LevelInfo", 2);
+        PlayerPrefs.SetInt("LevelInfo", 2);
         Open("StoryMode");
         var game = Find<GameManager>();
         Assert.Equal(new[] { false, false, true, false, false, false, false }, game.Levels.Select(l => l.activeSelf));
@@ -24,7 +22,7 @@ public class LevelTests : GameTest
     [InlineData(4, 10)]
     public void soldier_levels_need_their_own_kill_count(int level, int kills)
     {
-        Play("LevelInfo", level);
+        PlayerPrefs.SetInt("LevelInfo", level);
         Open("StoryMode");
         Find<GameManager>().checkSoldiers = kills - 1;
         Host.Run(0);
@@ -37,17 +35,17 @@ public class LevelTests : GameTest
     [Fact]
     public void HUD_clamps_the_level_and_unlocks_assistance_and_laser_by_coins()
     {
-        Play("LevelSelected", 12);
+        PlayerPrefs.SetInt("LevelSelected", 12);
         Open("GamePlay");
         var ui = Find<GamePlayUi>();
         Assert.Equal(10, PlayerPrefs.GetInt("LevelSelected"));
         Assert.Equal("7 Left", ui.FlagsCount.text);
         Assert.False(ui.AssistanceBtn.interactable);
-        Play("CoinsEarned", 3000);
+        PlayerPrefs.SetInt("CoinsEarned", 3000);
         Host.Run(0);
         Assert.True(ui.AssistanceBtn.interactable);
         Assert.False(ui.LaserBtn.interactable);
-        Play("CoinsEarned", 5000);
+        PlayerPrefs.SetInt("CoinsEarned", 5000);
         Host.Run(0);
         Assert.True(ui.LaserBtn.interactable);
     }
@@ -57,7 +55,7 @@ public class LevelTests : GameTest
     [InlineData(7, 0, true)]
     public void level_picks_the_pickups_and_flags_shown(int level, int firstPickUp, bool flags)
     {
-        Play("LevelSelected", level);
+        PlayerPrefs.SetInt("LevelSelected", level);
         Open("GamePlay");
         var ui = Find<GamePlayUi>();
         Assert.Equal(Enumerable.Range(0, ui.PickUps.Length).Select(n => n >= firstPickUp), ui.PickUps.Select(p => p.activeSelf));
@@ -79,7 +77,7 @@ public class LevelTests : GameTest
     [Fact]
     public void touch_buttons_hold_and_release_the_player_input()
     {
-        Play("GamePlayType", 1);
+        PlayerPrefs.SetInt("GamePlayType", 1);
         Open("StoryMode");
         var input = GameObject.Find("FPS Player").GetComponent<InputControl>();
         var buttons = new (string press, string release, System.Func<bool> held)[]
@@ -127,7 +125,7 @@ public class LevelTests : GameTest
     [InlineData("HomePressed", 2, 2, "MainMenuScene")]
     public void end_panel_buttons_load_the_next_scene(string button, int level, int levelAfter, string scene)
     {
-        Play("LevelInfo", level);
+        PlayerPrefs.SetInt("LevelInfo", level);
         Open("StoryMode");
         Tap("GamePlayUi", button);
         Assert.Equal("StoryMode", LastScene);
@@ -140,8 +138,8 @@ public class LevelTests : GameTest
     [Fact]
     public void each_flag_counts_once_other_tags_not_and_the_last_completes_the_level_once()
     {
-        Play("LevelSelected", 3);
-        Play("GamePlayType", 1);
+        PlayerPrefs.SetInt("LevelSelected", 3);
+        PlayerPrefs.SetInt("GamePlayType", 1);
         Open("GamePlay");
         var ui = Find<GamePlayUi>();
         var player = GameObject.Find("FPS Player");
@@ -163,7 +161,7 @@ public class LevelTests : GameTest
     [InlineData(2)]
     public void countdown_borrows_a_minute_then_fails_the_level_once(int gamePlayType)
     {
-        Play("GamePlayType", gamePlayType);
+        PlayerPrefs.SetInt("GamePlayType", gamePlayType);
         Open("StoryMode");
         Tap("GamePlayUi", "OkPressed");
         var timer = Find<Timer>();
@@ -183,7 +181,7 @@ public class LevelTests : GameTest
     [InlineData(5, 1)]
     public void parking_lets_the_passenger_out_and_the_last_point_completes_the_level(int level, int points)
     {
-        Play("LevelInfo", level);
+        PlayerPrefs.SetInt("LevelInfo", level);
         Open("StoryMode");
         Tap("GamePlayUi", "OkPressed");
         var ui = Find<GamePlayUi>();
@@ -210,7 +208,7 @@ public class LevelTests : GameTest
     [Fact]
     public void driving_to_the_point_reloads_the_level_in_first_person()
     {
-        Play("LevelInfo", 2);
+        PlayerPrefs.SetInt("LevelInfo", 2);
         Open("StoryMode");
         var level = Find<LevelManage>();
         Assert.True(level.TPC.activeSelf);
@@ -233,7 +231,7 @@ public class LevelTests : GameTest
     [Fact]
     public void healing_zone_restores_health_and_hit_points()
     {
-        Play("GamePlayType", 1);
+        PlayerPrefs.SetInt("GamePlayType", 1);
         Open("StoryMode");
         var player = GameObject.Find("FPS Player");
         player.GetComponent<FPSPlayer>().hitPoints = 30;
